@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
+using Xunit;
+
+namespace PrismInteractionLack.Tests
+{
+    public class WeakInteractionRequestTests
+    {
+        [Fact]
+        public void RemovedHandlerIsNoLongerCalledAndRemovingAnUnknownOneChangesNothing()
+        {
+            var request = new WeakInteractionRequest<Confirmation>();
+            var calls = new List<string>();
+            EventHandler<InteractionRequestedEventArgs> kept = (sender, e) => calls.Add("kept");
+            EventHandler<InteractionRequestedEventArgs> removed = (sender, e) => calls.Add("removed");
+            EventHandler<InteractionRequestedEventArgs> neverAdded = (sender, e) => calls.Add("never added");
+            request.Raised += kept;
+            request.Raised += removed;
+
+            request.Raised -= neverAdded;
+            request.Raise(new Confirmation());
+            Assert.Equal(new[] { "kept", "removed" }, calls);
+
+            calls.Clear();
+            request.Raised -= removed;
+            request.Raise(new Confirmation());
+            Assert.Equal(new[] { "kept" }, calls);
+            GC.KeepAlive(removed);
+        }
+
+        [Fact]
+        public void CollectedHandlerIsSkippedAndTheOthersAreStillCalled()
+        {
+            var request = new WeakInteractionRequest<Confirmation>();
+            var calls = new List<string>();
+            EventHandler<InteractionRequestedEventArgs> kept = (sender, e) => calls.Add("kept");
+            SubscribeHandlerThatNothingHolds(request, calls);
+            request.Raised += kept;
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            request.Raise(new Confirmation());
+
+            Assert.Equal(new[] { "kept" }, calls);
+            GC.KeepAlive(kept);
+        }
+
+        [Fact]
+        public void CallbackOfTheEventArgsRunsTheRaisersCallbackWithTheRaisedContext()
+        {
+            var request = new WeakInteractionRequest<Confirmation>();
+            var raised = new Confirmation();
+            Confirmation answered = null;
+            EventHandler<InteractionRequestedEventArgs> completesAtOnce = (sender, e) => e.Callback();
+            request.Raised += completesAtOnce;
+
+            request.Raise(raised, context => answered = context);
+
+            Assert.Same(raised, answered);
+            GC.KeepAlive(completesAtOnce);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void SubscribeHandlerThatNothingHolds(WeakInteractionRequest<Confirmation> request, List<string> calls)
+        {
+            request.Raised += (sender, e) => calls.Add("collected");
+        }
+    }
+}
