@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 
 namespace PrismInteractionLack
@@ -33,10 +34,18 @@ namespace PrismInteractionLack
     public class WeakInteractionRequest<T> : IInteractionRequest where T : Notification
     {
         /// <summary>
-        /// Holds each subscribed delegate only weakly. Entries are never pruned, so collected ones
+        /// Holds each subscribed delegate weakly. Entries are never pruned, so collected ones
         /// stay in the list and are skipped on raise.
         /// </summary>
         private IList<WeakReference> handlers = new List<WeakReference>();
+
+        /// <summary>
+        /// Keeps each subscribed delegate alive as long as its target is, since a subscriber such as
+        /// a trigger often holds no reference to the delegate itself. A static handler lives as
+        /// long as the request.
+        /// </summary>
+        private ConditionalWeakTable<object, List<Delegate>> delegatesByTarget =
+            new ConditionalWeakTable<object, List<Delegate>>();
 
         #region IInteractionRequest Members
 
@@ -48,6 +57,7 @@ namespace PrismInteractionLack
             add
             {
                 handlers.Add(new WeakReference(value));
+                delegatesByTarget.GetOrCreateValue(value.Target ?? this).Add(value);
             }
             remove
             {
@@ -56,6 +66,7 @@ namespace PrismInteractionLack
                 // no effect.
                 handlers.Remove(handlers
                     .Where(e => (EventHandler<InteractionRequestedEventArgs>)e.Target == value).FirstOrDefault());
+                delegatesByTarget.GetOrCreateValue(value.Target ?? this).Remove(value);
             }
         }
 
@@ -81,9 +92,10 @@ namespace PrismInteractionLack
             foreach (var handler in handlers)
             {
                 // Once a delegate has been collected, its entry is skipped rather than invoked.
-                if (handler.IsAlive)
+                // Target is read once, as a collection may happen at any moment.
+                var target = handler.Target as EventHandler<InteractionRequestedEventArgs>;
+                if (target != null)
                 {
-                    var target = handler.Target as EventHandler<InteractionRequestedEventArgs>;
                     // The completion action hands back the same context object, so the caller
                     // reads the answer from the notification it raised.
                     target(this, new InteractionRequestedEventArgs(context, () => callback(context)));

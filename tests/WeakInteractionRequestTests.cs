@@ -8,6 +8,8 @@ namespace PrismInteractionLack.Tests
 {
     public class WeakInteractionRequestTests
     {
+        private readonly List<string> _calls = new List<string>();
+
         [Fact]
         public void RemovedHandlerIsNoLongerCalledAndRemovingAnUnknownOneChangesNothing()
         {
@@ -31,20 +33,17 @@ namespace PrismInteractionLack.Tests
         }
 
         [Fact]
-        public void CollectedHandlerIsSkippedAndTheOthersAreStillCalled()
+        public void HandlerOfACollectedSubscriberIsSkippedAndOneWhoseSubscriberLivesIsStillCalled()
         {
             var request = new WeakInteractionRequest<Confirmation>();
-            var calls = new List<string>();
-            EventHandler<InteractionRequestedEventArgs> kept = (sender, e) => calls.Add("kept");
-            SubscribeHandlerThatNothingHolds(request, calls);
-            request.Raised += kept;
+            SubscribeHandlerThatNothingHolds(request, _calls);
+            SubscribeThisTestThroughADelegateNothingHolds(request);
 
             GC.Collect();
             GC.WaitForPendingFinalizers();
             request.Raise(new Confirmation());
 
-            Assert.Equal(new[] { "kept" }, calls);
-            GC.KeepAlive(kept);
+            Assert.Equal(new[] { "kept" }, _calls);
         }
 
         [Fact]
@@ -66,6 +65,13 @@ namespace PrismInteractionLack.Tests
         private static void SubscribeHandlerThatNothingHolds(WeakInteractionRequest<Confirmation> request, List<string> calls)
         {
             request.Raised += (sender, e) => calls.Add("collected");
+        }
+
+        // Like a trigger, the test stays alive but keeps no reference to the delegate it subscribes.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SubscribeThisTestThroughADelegateNothingHolds(WeakInteractionRequest<Confirmation> request)
+        {
+            request.Raised += (sender, e) => _calls.Add("kept");
         }
     }
 }
