@@ -52,26 +52,26 @@ namespace PrismInteractionLack
             DataContext = null;
         }
 
-        private void MyСonfirmationRequestClick(object sender, RoutedEventArgs e)
+        private void MyConfirmationRequestClick(object sender, RoutedEventArgs e)
         {
             // DataContext is null after the workaround clears it, so the click then does nothing.
             if (ViewModel == null)
                 return;
-            ViewModel.RaiseMyСonfirmationRequest();
+            ViewModel.RaiseMyConfirmationRequest();
         }
 
-        private void MyWeakСonfirmationRequestClick(object sender, RoutedEventArgs e)
+        private void MyWeakConfirmationRequestClick(object sender, RoutedEventArgs e)
         {
             if (ViewModel == null)
                 return;
-            ViewModel.RaiseMyWeakСonfirmationRequest();
+            ViewModel.RaiseMyWeakConfirmationRequest();
         }
 
-        private void MyUnloadableСonfirmationRequestClick(object sender, RoutedEventArgs e)
+        private void MyUnloadableConfirmationRequestClick(object sender, RoutedEventArgs e)
         {
             if (ViewModel == null)
                 return;
-            ViewModel.RaiseMyUnloadableСonfirmationRequest();
+            ViewModel.RaiseMyUnloadableConfirmationRequest();
         }
     }
 }

@@ -12,12 +12,12 @@ namespace PrismInteractionLack
         /// <summary>
         /// The standard request is kept for comparison with the weak and unloadable ones below.
         /// </summary>
-        private readonly InteractionRequest<Confirmation> _myСonfirmationRequest
+        private readonly InteractionRequest<Confirmation> _myConfirmationRequest
                                                               = new InteractionRequest<Confirmation>();
-        private readonly WeakInteractionRequest<Confirmation> _myWeakСonfirmationRequest =
+        private readonly WeakInteractionRequest<Confirmation> _myWeakConfirmationRequest =
                                                                   new WeakInteractionRequest<Confirmation>();
 
-        private readonly InteractionRequest<Confirmation> _myUnloadableСonfirmationRequest
+        private readonly InteractionRequest<Confirmation> _myUnloadableConfirmationRequest
                                                               = new InteractionRequest<Confirmation>();
 
         /// <summary>
@@ -32,34 +32,34 @@ namespace PrismInteractionLack
             set { _popupContent = value; }
         }
 
-        public IInteractionRequest MyСonfirmationRequest
+        public IInteractionRequest MyConfirmationRequest
         {
-            get { return _myСonfirmationRequest; }
+            get { return _myConfirmationRequest; }
         }
 
-        public void RaiseMyСonfirmationRequest()
+        public void RaiseMyConfirmationRequest()
         {
-            _myСonfirmationRequest.Raise(new Confirmation { Content = PopupContent });
+            _myConfirmationRequest.Raise(new Confirmation { Content = PopupContent });
         }
 
-        public IInteractionRequest MyWeakСonfirmationRequest
+        public IInteractionRequest MyWeakConfirmationRequest
         {
-            get { return _myWeakСonfirmationRequest; }
+            get { return _myWeakConfirmationRequest; }
         }
 
-        public void RaiseMyWeakСonfirmationRequest()
+        public void RaiseMyWeakConfirmationRequest()
         {
-            _myWeakСonfirmationRequest.Raise(new Confirmation { Content = PopupContent });
+            _myWeakConfirmationRequest.Raise(new Confirmation { Content = PopupContent });
         }
 
-        public IInteractionRequest MyUnloadableСonfirmationRequest
+        public IInteractionRequest MyUnloadableConfirmationRequest
         {
-            get { return _myUnloadableСonfirmationRequest; }
+            get { return _myUnloadableConfirmationRequest; }
         }
 
-        public void RaiseMyUnloadableСonfirmationRequest()
+        public void RaiseMyUnloadableConfirmationRequest()
         {
-            _myUnloadableСonfirmationRequest.Raise(new Confirmation { Content = PopupContent });
+            _myUnloadableConfirmationRequest.Raise(new Confirmation { Content = PopupContent });
         }
     }
 }

@@ -8,21 +8,21 @@ namespace PrismInteractionLack.Tests
     public class ViewModelTests
     {
         [Fact]
-        public void RaiseMyСonfirmationRequestReachesOnlyItsOwnRequest()
+        public void RaiseMyConfirmationRequestReachesOnlyItsOwnRequest()
         {
-            AssertOnlyRequestIsRaised(0, viewModel => viewModel.RaiseMyСonfirmationRequest());
+            AssertOnlyRequestIsRaised(0, viewModel => viewModel.RaiseMyConfirmationRequest());
         }
 
         [Fact]
-        public void RaiseMyWeakСonfirmationRequestReachesOnlyItsOwnRequest()
+        public void RaiseMyWeakConfirmationRequestReachesOnlyItsOwnRequest()
         {
-            AssertOnlyRequestIsRaised(1, viewModel => viewModel.RaiseMyWeakСonfirmationRequest());
+            AssertOnlyRequestIsRaised(1, viewModel => viewModel.RaiseMyWeakConfirmationRequest());
         }
 
         [Fact]
-        public void RaiseMyUnloadableСonfirmationRequestReachesOnlyItsOwnRequest()
+        public void RaiseMyUnloadableConfirmationRequestReachesOnlyItsOwnRequest()
         {
-            AssertOnlyRequestIsRaised(2, viewModel => viewModel.RaiseMyUnloadableСonfirmationRequest());
+            AssertOnlyRequestIsRaised(2, viewModel => viewModel.RaiseMyUnloadableConfirmationRequest());
         }
 
         /// <summary>
@@ -34,9 +34,9 @@ namespace PrismInteractionLack.Tests
             var viewModel = new ViewModel { PopupContent = "ViewControl's popup" };
             var requests = new[]
             {
-                viewModel.MyСonfirmationRequest,
-                viewModel.MyWeakСonfirmationRequest,
-                viewModel.MyUnloadableСonfirmationRequest
+                viewModel.MyConfirmationRequest,
+                viewModel.MyWeakConfirmationRequest,
+                viewModel.MyUnloadableConfirmationRequest
             };
             var contexts = new List<Notification>[requests.Length];
             // The weak request holds its handlers weakly, so they are kept here until the end.
